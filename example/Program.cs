@@ -65,7 +65,9 @@ public static class Session
             }
             if (words[0] == "InappAdded") throw new ArgumentException("InappAdded is the store's purchase callback, and no store runs here");
             var method = typeof(GameController).GetMethod(words[0]) ?? throw new ArgumentException("GameController has no method " + words[0]);
-            object[] args = method.GetParameters().Select(p => Convert.ChangeType(rest, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+            var parameters = method.GetParameters();
+            string[] texts = parameters.Length > 1 ? rest.Split(' ', StringSplitOptions.RemoveEmptyEntries) : new[] { rest };
+            object[] args = parameters.Select((p, i) => Convert.ChangeType(texts[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             EngineHost.Send(Scene.Controller, words[0], args);
         }
         EngineHost.Frame();
