@@ -93,6 +93,7 @@ public static class Scene
         gc.InvArrowTutorial = Add(Canvas + "HUD/InventoryArrow", false);
         gc.ConArrowTutorial = Add(Canvas + "HUD/ConsumeArrow", false);
         gc.tutorialButtons = Tutorial.Select(name => Add(Canvas + "HUD/" + name, true, typeof(TutorialHandler))).ToArray();
+        foreach (var button in gc.tutorialButtons) button.GetComponent<TutorialHandler>().enabled = false;
         foreach (string name in Tutorial.Where(n => n != "Button-Fire")) Add(Canvas + "HUD/" + name + "/Highlight", false);
         foreach (string child in new[] { "Icon", "Knife", "Bow", "Axe", "PickAxe" }) Add(Canvas + "HUD/Button-Fire/" + child);
         foreach (string tool in new[] { "Knife", "Bow", "Axe", "PickAxe" }) Add<Image>(Canvas + "HUD/Button-Fire/" + tool + "/Durability").fillAmount = 0;

@@ -443,13 +443,13 @@ namespace UnityEngine
             {
                 Send(b, "Update");
             }
-            foreach (var call in invokes.Where(c => c.due <= Time.time).OrderBy(c => c.due).ToList())
+            foreach (var call in invokes.Where(c => Due(c.due)).OrderBy(c => c.due).ToList())
             {
                 invokes.Remove(call);
                 if (call.owner) Send(call.owner, call.method);
             }
             Resume(false);
-            if (sceneLoad != null) sceneLoad.progress = Math.Min(0.9f, sceneLoad.progress + 0.1f);
+            if (sceneLoad != null) sceneLoad.progress = Math.Min(0.9f, sceneLoad.progress + 0.9f / 60);
             endOfFramePhase = true;
             Resume(true);
             endOfFramePhase = false;
@@ -486,6 +486,9 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Game time has reached that moment (frames of 1/60 s in floats reach a whole second only nearly).</summary>
+        static bool Due(float moment) => Time.time + 0.0001f >= moment;
+
         static void Resume(bool endOfFrame)
         {
             foreach (var c in coroutines.Where(c => c.endOfFrame == endOfFrame && c.ready()).ToList())
@@ -512,7 +515,7 @@ namespace UnityEngine
             if (wait is WaitForSeconds w)
             {
                 float due = Time.time + w.seconds;
-                c.ready = () => Time.time >= due;
+                c.ready = () => Due(due);
             }
             else if (wait is AsyncOperation op) c.ready = () => op.isDone;
             else if (c.endOfFrame)

@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
         Time.timeScale = 1f;
         DragItem.temp = null;
         Session.RequestedScene = null;
+        Scene.Loads = 0;
         EngineHost.Exceptions = 0;
     }
 
