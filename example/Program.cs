@@ -104,7 +104,8 @@ public static class Session
                 if (c is Slider slider) state[path + " value"] = slider.value.ToString(CultureInfo.InvariantCulture);
                 if (c is Dropdown dropdown) state[path + " value"] = dropdown.value.ToString();
                 if (c is Animator animator) state[path + " animation"] = animator.StateName;
-                if (c is AudioSource audio) state[path + " sound"] = (audio.enabled ? "on" : "off") + (audio.isPlaying ? ", playing" : "") + $", volume {audio.volume:0.##}";
+                if (c is AudioSource audio) state[path + " sound"] = (audio.isPlaying ? "playing" : "stopped") + (audio.enabled ? "" : ", off") + $", volume {audio.volume:0.##}";
+                if (c is GameController game) state["collection"] = string.Join(", ", game.distance_list?.Select(t => t.name) ?? new string[0]) + $" (move {GameController.automoveflag}, pick up {GameController.pickupitemflag})";
                 if (c is TutorialHandler tutorial) state[path + " tutorial"] = tutorial.enabled ? "on" : "off";
                 if (c is FPSPlayer fps) state["player"] = $"hunger {fps.hungerPoints}, thirst {fps.thirstPoints}, health {fps.hitPoints}, at {g.transform.position}";
                 if (c is CameraControl camera) state["camera"] = camera.thirdPersonActive ? "third person" : "first person";

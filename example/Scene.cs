@@ -144,7 +144,9 @@ public static class Scene
         Add(Inv + "Inventory/Delete", false);
         gc.TaskDlg = Add(Inv + "TaskPannel", false, typeof(Image));
         Add(Inv + "TaskPannel/bg/Mission/Highlight");
+        Add(Inv + "TaskPannel/bg/Mission/Selector/Mission/Label");
         gc.MissionTextDescription = Add<Text>(Inv + "TaskPannel/bg/Mission/Selector/Mission/Selecter/DetailText");
+        made[Inv + "TaskPannel/bg/Mission/Selector/Mission/Selecter"].SetActive(false);
         Add(Inv + "TaskPannel/bg/DailyTask/Highlight", false);
         gc.TaskTextDescription = Add<Text>(Inv + "TaskPannel/bg/DailyTask/Selector/DetailText");
         foreach (string help in new[] { "Apple", "Coconut", "Fiber", "Metal", "Stone", "Wood" })

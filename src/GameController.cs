@@ -1917,9 +1917,9 @@ public class GameController : MonoBehaviour
     }
     public void FindDistance(List<GameObject> AllPoint, int number)
     {
-        int index=0;
         for (int j = 0; j < number; j++)
         {
+            int index=0;
             float disMin = Vector3.Distance(AllPoint[0].transform.position, PlayerObj.transform.position);
             for (int i = 0; i < AllPoint.Count; i++)
             {
