@@ -26,7 +26,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => other is Object o && this == o;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
         public static void Destroy(Object obj)
         {
             if (obj) EngineHost.destroyQueue.Add(obj);
@@ -179,7 +178,7 @@ namespace UnityEngine
         public float progress { get; internal set; }
     }
 
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    [AttributeUsage(AttributeTargets.Field)]
     public class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header) { }
@@ -226,7 +225,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
-        public static float time, deltaTime;
+        public static float time;
         public static int frameCount;
     }
 
@@ -426,8 +425,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.deltaTime = Time.timeScale / 60f;
-            Time.time += Time.deltaTime;
+            Time.time += Time.timeScale / 60f;
             var scripts = AllObjects().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.bornFrame < Time.frameCount).ToList();
             foreach (var b in scripts.Where(b => !b.awoken && b && b.gameObject.activeInHierarchy))
             {
