@@ -30,7 +30,6 @@ public static class Scene
         return made[path] = go;
     }
     static T Add<T>(string path, bool active = true) where T : Component => Add(path, active, typeof(T)).GetComponent<T>();
-    static T Get<T>(string path) => made[path].GetComponent<T>();
 
     public static GameController Build()
     {
