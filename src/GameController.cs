@@ -1023,7 +1023,7 @@ public class GameController : MonoBehaviour
     {
         SoundManager.Instance.ButtonSound();
         CountTotalitems();
-        if(PlayerPrefs.GetInt("Mission") == 9)
+        if(PlayerPrefs.GetInt("Mission") == 9 && CraftItemName == "Rope" && fibercount >= 3)
         {
             tempcount = ropecount;
             if(tempcount + 1 >= 5)
@@ -1032,7 +1032,7 @@ public class GameController : MonoBehaviour
             }
             
         }
-        if(PlayerPrefs.GetInt("Mission") == 21)
+        if(PlayerPrefs.GetInt("Mission") == 21 && CraftItemName == "ThickClothes" && leathercount >= 3 && fibercount >= 2)
         {
             tempcount = thickclothecount;
             if (tempcount + 1 >= 5)
@@ -1700,7 +1700,7 @@ public class GameController : MonoBehaviour
                             if (par.GetChild(0).GetComponent<ItemOnObject>().item.itemValue <= Amount)
                             {
                                 Amount -= par.GetChild(0).GetComponent<ItemOnObject>().item.itemValue;
-                                Destroy(par.GetChild(0).gameObject);
+                                DestroyImmediate(par.GetChild(0).gameObject);
                             }
                             else if (par.GetChild(0).GetComponent<ItemOnObject>().item.itemValue > Amount)
                             {
@@ -1857,7 +1857,7 @@ public class GameController : MonoBehaviour
     }
     IEnumerator LoadingFun(string SceneName)
     {
-        int temp = UnityEngine.Random.Range(1, 5);
+        int temp = UnityEngine.Random.Range(1, 6);
         HintsLoading(temp);
         LoadingImage.sprite = Resources.Load<Sprite>("Loading/Loading");
         LoadingImage.gameObject.SetActive(true);

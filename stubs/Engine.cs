@@ -30,6 +30,10 @@ namespace UnityEngine
         {
             if (obj) EngineHost.destroyQueue.Add(obj);
         }
+        public static void DestroyImmediate(Object obj)
+        {
+            if (obj) EngineHost.Remove(obj);
+        }
         public static T FindObjectOfType<T>() where T : Object => EngineHost.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
     }
 
@@ -465,7 +469,7 @@ namespace UnityEngine
             }
         }
 
-        static void Remove(Object obj)
+        internal static void Remove(Object obj)
         {
             if (obj is GameObject g)
             {

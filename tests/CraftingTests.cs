@@ -56,8 +56,14 @@ public class CraftingTests : GameTest
     public void MaterialsAreAddedAndTheFifthRopeFinishesMission9()
     {
         Start("Mission 9", "Tutorial2 Yes");
-        Do("additeminventory 42 4", "additeminventory 38 4");
+        Do("additeminventory 42 4", "additeminventory 38 2");
+        Craft("Axe");
+        EngineHost.Run(2f);
         Craft("Rope");
+        Assert.True(Message(0));
+        EngineHost.Run(2f);
+        Assert.Equal((9, false), (PlayerPrefs.GetInt("Mission"), Game.TaskDoneDlg.activeSelf));
+        Do("additeminventory 38 2", "CraftingItems");
         Assert.Equal("Rope 5, Fiber 1", Items());
         EngineHost.Run(1.7f);
         Assert.True(Game.TaskDoneDlg.activeSelf);
@@ -112,8 +118,11 @@ public class CraftingTests : GameTest
     public void TheFifthClothFinishesMission21()
     {
         Start("Mission 21", "Tutorial2 Yes");
-        Do("additeminventory 44 4", "additeminventory 39 3", "additeminventory 38 2");
+        Do("additeminventory 44 4", "additeminventory 39 2", "additeminventory 38 2");
         Craft("ThickClothes");
+        EngineHost.Run(2f);
+        Assert.Equal((21, false), (PlayerPrefs.GetInt("Mission"), Game.TaskDoneDlg.activeSelf));
+        Do("additeminventory 39 1", "CraftingItems");
         Assert.Equal("Thickclothes 5", Items());
         EngineHost.Run(1.7f);
         Assert.True(Game.TaskDoneDlg.activeSelf);
