@@ -368,8 +368,7 @@ namespace UnityEngine
 
         public static void ClearScene()
         {
-            foreach (var g in AllObjects()) Remove(g);
-            roots.Clear();
+            foreach (var root in roots.ToList()) Remove(root.gameObject);
             invokes.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
