@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.SceneManagement;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine.EventSystems;
 ///<summary>
 ///Manage all the functionality of the Task and Mission and Load the next game mission screen
@@ -178,7 +177,7 @@ public class GameController : MonoBehaviour
         {
             ControlHandler.value = 1;
         }
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
         float canvas_width_extend = 476.2f * (ratio - 1.78f);
         var canvas = GameObject.Find("CF2-Realistic-FPS-Prefab-Rig/CF2-Canvas").transform; 
         canvas.Find("PauseDlg/Bg/RemoveAds").gameObject.SetActive(false);
@@ -202,7 +201,7 @@ public class GameController : MonoBehaviour
     {
         rateusflag = true;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        _inventory = FindObjectOfType<PlayerInventory>().GetComponent<PlayerInventory>().inventory.GetComponent<Inventory>();
+        _inventory = FindObjectOfType<PlayerInventory>().inventory.GetComponent<Inventory>();
         fps = GameObject.FindGameObjectWithTag("Player").GetComponent<FPSPlayer>();
         StoneList = new List<GameObject>();
         WoodList = new List<GameObject>();
@@ -1799,9 +1798,8 @@ public class GameController : MonoBehaviour
     public void ReturnInventoryData()
     {
         string temp = PlayerPrefs.GetString("DataInventory");
-        Item[] ChildrenOBtemp = JsonHelper.FromJson<Item>(temp);
-        List<Item> list2 = ChildrenOBtemp.OfType<Item>().ToList();
-        foreach (var item in list2)
+        Item[] items = JsonHelper.FromJson<Item>(temp);
+        foreach (var item in items)
         {
             Debug.Log("Got: " + item.itemDesc);
         }
