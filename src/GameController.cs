@@ -87,7 +87,6 @@ public class GameController : MonoBehaviour
     [HideInInspector]
     public List<Item> itemValue = new List<Item>();
     FPSPlayer fps;
-    int tempcount;
     public static bool dailyrewardflg = true, automoveflag = false;
     public static int IndexofModel=0;
     public GameObject[] tutorialButtons;
@@ -1024,8 +1023,7 @@ public class GameController : MonoBehaviour
         CountTotalitems();
         if(PlayerPrefs.GetInt("Mission") == 9 && CraftItemName == "Rope" && fibercount >= 3)
         {
-            tempcount = ropecount;
-            if(tempcount + 1 >= 5)
+            if(ropecount + 1 >= 5)
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
@@ -1033,8 +1031,7 @@ public class GameController : MonoBehaviour
         }
         if(PlayerPrefs.GetInt("Mission") == 21 && CraftItemName == "ThickClothes" && leathercount >= 3 && fibercount >= 2)
         {
-            tempcount = thickclothecount;
-            if (tempcount + 1 >= 5)
+            if (thickclothecount + 1 >= 5)
             {
                 Invoke("OpenTaskDone", 1.7f);
             }
@@ -1791,15 +1788,12 @@ public class GameController : MonoBehaviour
     }
     public void SaveInventoryData()
     {
-        string temp = JsonHelper.ToJson(inventStroage.itemList.ToArray());
-        PlayerPrefs.SetString("DataInventory", temp);
+        PlayerPrefs.SetString("DataInventory", JsonHelper.ToJson(inventStroage.itemList.ToArray()));
         PlayerPrefs.Save();
     }
     public void ReturnInventoryData()
     {
-        string temp = PlayerPrefs.GetString("DataInventory");
-        Item[] items = JsonHelper.FromJson<Item>(temp);
-        foreach (var item in items)
+        foreach (var item in JsonHelper.FromJson<Item>(PlayerPrefs.GetString("DataInventory")))
         {
             Debug.Log("Got: " + item.itemDesc);
         }
@@ -1855,8 +1849,7 @@ public class GameController : MonoBehaviour
     }
     IEnumerator LoadingFun(string SceneName)
     {
-        int temp = UnityEngine.Random.Range(1, 6);
-        HintsLoading(temp);
+        HintsLoading(UnityEngine.Random.Range(1, 6));
         LoadingImage.sprite = Resources.Load<Sprite>("Loading/Loading");
         LoadingImage.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.5f);
