@@ -61,7 +61,7 @@ public class GameController : MonoBehaviour
     public PlayerWeapons obj;
     public int missionno;
     public CameraControl ChangeMode;
-    bool mission2flag = true;
+    bool missionflag = true;
     public Animator OpenBar;
     bool OpenBarFlag = false;
     [Header("Lists")]
@@ -436,47 +436,47 @@ public class GameController : MonoBehaviour
         {
             rateusflag = false;
         }
-        if (PlayerPrefs.GetInt("Mission") == 2 && mission2flag)
+        if (PlayerPrefs.GetInt("Mission") == 2 && missionflag)
         {
             if (AppleCount >= 10)
             {
                 print("Task Complete");
-                mission2flag = false;
+                missionflag = false;
                 AppleCount = 0;
                 mission2handlefunc();
             }
         }
-        else if (PlayerPrefs.GetInt("Mission") == 3 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 3 && missionflag)
         {
             if (coconucount >= 4)
             {
                 print("Task Complete");
-                mission2flag = false;
+                missionflag = false;
                 coconucount = 0;
                 mission3handlefunc();
             }
         }
-        else if (PlayerPrefs.GetInt("Mission") == 13 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 13 && missionflag)
         {
             MissionsHandler(2);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 15 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 15 && missionflag)
         {
             MissionsHandler(5);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 16 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 16 && missionflag)
         {
             MissionsHandler(4);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 17 && mission2flag && bowflag)
+        else if (PlayerPrefs.GetInt("Mission") == 17 && missionflag && bowflag)
         {
             MissionsHandler(5);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 19 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 19 && missionflag)
         {
             MissionsHandler(10);
         }
-        else if (PlayerPrefs.GetInt("Mission") == 24 && mission2flag)
+        else if (PlayerPrefs.GetInt("Mission") == 24 && missionflag)
         {
             MissionsHandler(6);
         }
@@ -668,7 +668,7 @@ public class GameController : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("AllCounter",0) >= quantity)
         {
-            mission2flag = false;
+            missionflag = false;
             PlayerPrefs.SetInt("AllCounter", 0);
             TaskDoneDlg.SetActive(true); 
             PlayerPrefs.SetInt("Mission", PlayerPrefs.GetInt("Mission") + 1);
@@ -794,7 +794,7 @@ public class GameController : MonoBehaviour
             }
         }
     }
-    void @add()
+    void add()
     {
         addit.addItemToInventory(16, 1);
         addit.addItemToInventory(16, 1);
